@@ -1,0 +1,9 @@
+/*
+ * Empty Animator state behaviour that adds no logic to its state.
+ */
+using UnityEngine;
+
+    public class SkeletonHitScript : StateMachineBehaviour
+    {
+
+    }
