@@ -49,4 +49,62 @@ static class Game
     }
 
     public static void Seconds(float s) => Frames((int)(s * 60) + 2);
+
+    public static string Clip(GameObject o) => o.GetComponent<AudioSource>().clip?.name;
+
+    /// <summary>An enemy as its scene holds it: T on a root with a sight box, a body capsule and a
+    /// ground detection point ahead of its feet; the camera and light that its respawn uses.</summary>
+    public static T Enemy<T>(string tag, float x, float y, bool right, float sight = 4) where T : MonoBehaviour, new()
+    {
+        GameObject enemy = Host.Box(typeof(T).Name, tag, x, y, sight, 1.2f);
+        enemy.GetComponent<BoxCollider2D>().offset = new Vector2(0, 0.6f);
+        CapsuleCollider2D capsule = enemy.AddComponent<CapsuleCollider2D>();
+        capsule.offset = new Vector2(0, 0.6f);
+        capsule.size = new Vector2(0.6f, 1.2f);
+        enemy.AddComponent<Animator>();
+        enemy.AddComponent<AudioSource>();
+        enemy.AddComponent<Rigidbody2D>();
+        T script = enemy.AddComponent<T>();
+        GameObject detection = new GameObject("Ground Detection");
+        detection.transform.parent = enemy.transform;
+        detection.transform.localPosition = new Vector3(0.6f, -0.05f, 0);
+        Host.Set(script, "groundDetection", detection.transform);
+        Host.Set(script, "startDirRight", right);
+        Host.Set(script, "speed", 0f);
+        foreach (string clip in new[] { "Death", "Hit", "Tp" })
+            if (typeof(T).GetField(clip) != null)
+                Host.Set(script, clip, new AudioClip(clip, 0.5f));
+        if (typeof(T).GetField("mainCamera") != null)
+        {
+            Host.Set(script, "mainCamera", Camera.gameObject);
+            Host.Set(script, "Light", Light());
+        }
+        return script;
+    }
+
+    /// <summary>The light that follows the knight, its collider off as after its first entry.</summary>
+    public static GameObject Light()
+    {
+        GameObject light = GameObject.Find("Light");
+        if (light == null)
+        {
+            light = Host.Box("Light", "Untagged", 50, 50, 1, 1);
+            light.AddComponent<KnightPosLight>();
+            light.GetComponent<BoxCollider2D>().enabled = false;
+        }
+        return light;
+    }
+
+    /// <summary>A skeleton whose attack box, child of it, kills the player that it faces.</summary>
+    public static Patrol Skeleton(float x, bool right)
+    {
+        Patrol skeleton = Enemy<Patrol>("Enemy", x, 0, right);
+        GameObject attack = Host.Box("AttackDist", "Enemy", x + 0.8f, 0.6f, 1, 1, skeleton.gameObject);
+        attack.GetComponent<BoxCollider2D>().enabled = false;
+        attackDistanceScript script = attack.AddComponent<attackDistanceScript>();
+        script.mainCamera = Camera.gameObject;
+        script.Light = Light();
+        skeleton.attackDist = attack;
+        return skeleton;
+    }
 }

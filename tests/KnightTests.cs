@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class KnightTests
@@ -70,6 +71,9 @@ public class KnightTests
         Game.Frames(1);
         Game.Frames(1, 0, "space");
         Assert.Equal(7.5f, body.velocity.y);
+        body.velocity = new Vector2(0, 0);
+        Game.Frames(1, 0, "space");
+        Assert.Equal(7.5f, body.velocity.y);
         Game.Frames(1, 0, "left shift");
         Assert.Equal(6, body.velocity.x);
         Game.Frames(30, -1);
@@ -97,5 +101,100 @@ public class KnightTests
         Assert.False(bandit.State());
         Game.Frames(12);
         Assert.True(bandit.State());
+    }
+
+    [Fact]
+    public void J3_AttackComboStepsAndResetsAfterAGap()
+    {
+        GameObject knight = Game.Start("TutorialScene");
+        Animator anim = knight.GetComponent<Animator>();
+        PlayerAttackScript attack = knight.GetComponent<PlayerAttackScript>();
+        Game.Frames(15);
+        foreach (string step in new[] { "Attack1", "Attack2", "Attack3", "Attack1" })
+        {
+            Game.Frames(1, 0, "mouse 0");
+            Assert.Equal(step, anim.state);
+            Assert.Equal("Attack", Game.Clip(knight));
+            Assert.True((bool)typeof(PlayerAttackScript).GetField("curAttack", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(attack));
+            Game.Frames(29);
+        }
+        Game.Frames(1, 0, ",");
+        Assert.Equal("Attack2", anim.state);
+        Game.Frames(10);
+        Game.Frames(1, 0, ",");
+        Assert.Equal("Attack2", anim.state);
+        Game.Frames(70);
+        Game.Frames(1, 0, "mouse 0");
+        Assert.Equal("Attack1", anim.state);
+    }
+
+    [Fact]
+    public void J4_SurfaceLandingWalkingAndDeathSounds()
+    {
+        GameObject knight = Game.Start("TutorialScene", 0, 3);
+        Host.Box("Stone", "Stone", 0, 3.5f, 1, 1);
+        Game.Frames(1);
+        Host.Box("Floor", "Untagged", 0, 2.5f, 4, 1);
+        Game.Frames(1);
+        Assert.Equal("LandStone", Game.Clip(knight));
+        Host.Box("Grass", "Grass", 0, 3.5f, 1, 1);
+        Game.Frames(1, 1);
+        Assert.Equal("WalkGrass", Game.Clip(knight));
+        Game.Frames(15, 1);
+        Game.Frames(1, 0, "mouse 0");
+        Game.Frames(90, 1);
+        Assert.Equal("Attack", Game.Clip(knight));
+        Game.Frames(12, 1);
+        Assert.Equal("WalkGrass", Game.Clip(knight));
+        HeroKnight.isDead = true;
+        Game.Frames(1);
+        Assert.Equal("Death", Game.Clip(knight));
+        Assert.False(HeroKnight.isDead);
+    }
+
+    [Fact]
+    public void J5_SconceSavesOnEAndPromptResetsOnLeaving()
+    {
+        GameObject knight = Game.Start("InsideScene1");
+        GameObject prompt = new GameObject("Prompt");
+        Text text = Host.Box("PromptText", "Untagged", 50, 50, 0, 0, prompt).AddComponent<Text>();
+        GameObject sconce = Host.Box("Sconce", "Sconce", 1, 0.5f, 2, 2);
+        SconceScript script = sconce.AddComponent<SconceScript>();
+        script.Prompt = prompt;
+        ParticleSystem[] flames = new ParticleSystem[3];
+        for (int i = 0; i < 3; i++)
+            flames[i] = Host.Box("Flame", "Untagged", 50, 50, 0, 0, sconce).AddComponent<ParticleSystem>();
+        HeroKnight.WallJumpEnabled = true;
+        Game.Frames(1);
+        Assert.True(prompt.activeSelf);
+        Assert.True(HeroKnight.TouchingSconce);
+        Assert.False(flames[0].isPlaying);
+        Game.Frames(1, 0, "e");
+        Assert.Equal("Game Saved", text.text);
+        Assert.True(HeroKnight.SconceActive[1]);
+        Assert.Equal("InsideScene1", HeroKnight.SpawnSceneName);
+        Assert.Equal(1, HeroKnight.SpawnPoint.x);
+        Assert.True(HeroKnight.WallJumpSave);
+        Assert.False(HeroKnight.DoubleJumpSave);
+        Game.Frames(1);
+        Assert.All(flames, f => Assert.True(f.isPlaying));
+        knight.transform.position = new Vector3(-5, 0, 0);
+        Game.Frames(1);
+        Assert.False(prompt.activeSelf);
+        Assert.Equal("Press E: Stir Embers", text.text);
+    }
+
+    [Fact]
+    public void J6_AnimationEventsSpawnSlideDustOnTheFacingSideAndDestroy()
+    {
+        GameObject knight = Game.Start("TutorialScene", 0, 0, -1);
+        knight.SendMessage("AE_SlideDust");
+        GameObject dust = GameObject.Find("SlideDust(Clone)");
+        Assert.Equal(-0.35f, dust.transform.position.x, 3);
+        Assert.Equal(0.3f, dust.transform.position.y, 3);
+        Assert.Equal(-1, dust.transform.localScale.x);
+        dust.SendMessage("destroyEvent");
+        Game.Frames(1);
+        Assert.True(dust == null);
     }
 }
