@@ -21,8 +21,9 @@ using UnityEngine;
                 HeroKnight.WallJumpEnabled = false;
                 HeroKnight.PathWayEnabled = false;
                 HeroKnight.TouchingSconce = false;
-                // A new array holds four false entries.
-                HeroKnight.SconceActive = new bool[4];
+                // A new array holds five false entries, one per sconce slot (0 TutorialScene
+                // through 4 OutsideScene), as HeroKnight declares it.
+                HeroKnight.SconceActive = new bool[5];
                 HeroKnight.SpawnSceneName = null;
                 HeroKnight.SpawnPoint = new Vector3(0.0f, 0.0f, 0.0f);
                 HeroKnight.WallJumpSave = false;

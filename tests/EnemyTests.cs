@@ -174,7 +174,7 @@ public class EnemyTests
         AudioSource finale = new GameObject("FinaleMusic").AddComponent<AudioSource>();
         GameObject chest = Host.Box("Chest", "Untagged", 20, 20, 1, 1);
         chest.GetComponent<BoxCollider2D>().enabled = false;
-        SpriteRenderer sprite = Host.Box("ChestSprite", "Untagged", 20, 20, 0, 0, chest).AddComponent<SpriteRenderer>();
+        SpriteRenderer sprite = Game.Child("ChestSprite", chest).AddComponent<SpriteRenderer>();
         sprite.enabled = false;
         BossMainCamera end = Game.Camera.gameObject.AddComponent<BossMainCamera>();
         end.goldChest = chest;

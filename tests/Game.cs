@@ -65,8 +65,7 @@ static class Game
         enemy.AddComponent<AudioSource>();
         enemy.AddComponent<Rigidbody2D>();
         T script = enemy.AddComponent<T>();
-        GameObject detection = new GameObject("Ground Detection");
-        detection.transform.parent = enemy.transform;
+        GameObject detection = Child("Ground Detection", enemy);
         detection.transform.localPosition = new Vector3(0.6f, -0.05f, 0);
         Host.Set(script, "groundDetection", detection.transform);
         Host.Set(script, "startDirRight", right);
@@ -106,5 +105,25 @@ static class Game
         script.Light = Light();
         skeleton.attackDist = attack;
         return skeleton;
+    }
+
+    /// <summary>A sconce at (x, 0.5) with its three flames and its prompt, whose child holds the text.</summary>
+    public static SconceScript Sconce(float x)
+    {
+        GameObject prompt = new GameObject("Prompt");
+        Child("PromptText", prompt).AddComponent<UnityEngine.UI.Text>();
+        GameObject sconce = Host.Box("Sconce", "Sconce", x, 0.5f, 2, 2);
+        SconceScript script = sconce.AddComponent<SconceScript>();
+        script.Prompt = prompt;
+        for (int i = 0; i < 3; i++)
+            Child("Flame", sconce).AddComponent<ParticleSystem>();
+        return script;
+    }
+
+    public static GameObject Child(string name, GameObject parent)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
     }
 }

@@ -156,14 +156,10 @@ public class KnightTests
     public void J5_SconceSavesOnEAndPromptResetsOnLeaving()
     {
         GameObject knight = Game.Start("InsideScene1");
-        GameObject prompt = new GameObject("Prompt");
-        Text text = Host.Box("PromptText", "Untagged", 50, 50, 0, 0, prompt).AddComponent<Text>();
-        GameObject sconce = Host.Box("Sconce", "Sconce", 1, 0.5f, 2, 2);
-        SconceScript script = sconce.AddComponent<SconceScript>();
-        script.Prompt = prompt;
-        ParticleSystem[] flames = new ParticleSystem[3];
-        for (int i = 0; i < 3; i++)
-            flames[i] = Host.Box("Flame", "Untagged", 50, 50, 0, 0, sconce).AddComponent<ParticleSystem>();
+        SconceScript sconce = Game.Sconce(1);
+        GameObject prompt = sconce.Prompt;
+        Text text = prompt.GetComponentInChildren<Text>();
+        ParticleSystem[] flames = { sconce.transform.GetChild(0).GetComponent<ParticleSystem>(), sconce.transform.GetChild(2).GetComponent<ParticleSystem>() };
         HeroKnight.WallJumpEnabled = true;
         Game.Frames(1);
         Assert.True(prompt.activeSelf);

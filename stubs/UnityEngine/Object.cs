@@ -9,8 +9,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int nextId;
-        internal readonly int id = ++nextId;
+        internal static int nextId;
+        internal int id = ++nextId;
         internal bool destroyed;
         public string name;
 
@@ -116,7 +116,12 @@ namespace UnityEngine
         public T GetComponentInParent<T>() where T : Component => gameObject.GetComponentInParent<T>();
         public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
 
-        internal Component Copy() => (Component)MemberwiseClone();
+        internal Component Copy()
+        {
+            Component c = (Component)MemberwiseClone();
+            c.id = ++nextId;
+            return c;
+        }
     }
 
     public class Behaviour : Component
