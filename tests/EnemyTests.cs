@@ -109,6 +109,13 @@ public class EnemyTests
         Game.Frames(2, 0, "mouse 0");
         Assert.False(boss.keepMoving);
         Assert.True(boss.GetComponent<Animator>().GetBool("skeletonDeath"));
+        BossSceneEnds(boss);
+    }
+
+    /// <summary>A boss killed in BossScene: the boss end starts, the knight stops, its Death clip
+    /// plays and it is gone 5 s later.</summary>
+    static void BossSceneEnds(MonoBehaviour boss)
+    {
         Assert.True(BossMainCamera.isDead);
         Assert.True(HeroKnight.stopMovement);
         Assert.Equal("Death", Game.Clip(boss.gameObject));
@@ -139,11 +146,7 @@ public class EnemyTests
         Assert.True(anim.GetBool("DeathBool"));
         Assert.Null(boss.GetComponent<Rigidbody2D>());
         Assert.Equal(0, GateScript.numEnemies);
-        Assert.True(BossMainCamera.isDead);
-        Assert.True(HeroKnight.stopMovement);
-        Assert.Equal("Death", Game.Clip(boss.gameObject));
-        Game.Seconds(5);
-        Assert.True(boss == null);
+        BossSceneEnds(boss);
     }
 
     [Fact]
