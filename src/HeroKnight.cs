@@ -318,6 +318,7 @@ public class HeroKnight : MonoBehaviour {
         else if ((Input.GetKeyDown("left shift"))  && !m_rolling && !m_isWallSliding)
         {
             m_rolling = true;
+            m_rollCurrentTime = 0.0f;
             m_animator.SetTrigger("Roll");
             // Roll speed replaces horizontal velocity once. While m_rolling is set, the move step
             // above is skipped, so input cannot override the roll until it ends.

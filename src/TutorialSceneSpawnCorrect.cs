@@ -35,6 +35,7 @@ using UnityEngine;
                 FinalBossScript.isDead = false;
                 FinalBossScript.isHit = false;
                 PatrolBoss.isDead = false;
+                BossMainCamera.isDead = false;
                 GateScript.numEnemies = 0;
             }
         }

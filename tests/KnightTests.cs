@@ -80,9 +80,14 @@ public class KnightTests
         Assert.Equal(6, body.velocity.x);
         Game.Frames(5, -1);
         Assert.Equal(-4, body.velocity.x);
+        Game.Frames(1, 0, "left shift");
+        Game.Frames(33, 1);
+        Assert.Equal(-6, body.velocity.x);
+        Game.Frames(2, 1);
+        Assert.Equal(4, body.velocity.x);
         HeroKnight.stopMovement = true;
-        Game.Frames(1, 1);
-        Assert.Equal(-4, body.velocity.x);
+        Game.Frames(1, -1);
+        Assert.Equal(4, body.velocity.x);
         Assert.True(anim.GetBool("Grounded"));
         Assert.Equal(0, anim.GetInteger("AnimState"));
     }

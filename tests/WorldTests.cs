@@ -261,7 +261,7 @@ public class WorldTests
         Game.Start("TutorialScene");
         HeroKnight.WallJumpEnabled = HeroKnight.DoubleJumpEnabled = HeroKnight.PathWayEnabled = HeroKnight.WallJumpSave = true;
         HeroKnight.SpawnSceneName = "UpTopScene2";
-        HeroKnight.SconceActive[2] = SpikeLowerScript.pickedUp = SpikeLowerScript.pickedUpFinal = PatrolBoss.isDead = true;
+        HeroKnight.SconceActive[2] = SpikeLowerScript.pickedUp = SpikeLowerScript.pickedUpFinal = PatrolBoss.isDead = BossMainCamera.isDead = true;
         GateScript.numEnemies = 2;
         MainCameraStart.Position = new Vector3(5, 5, 0);
         new GameObject("Spawn").AddComponent<TutorialSceneSpawnCorrect>();
@@ -271,7 +271,7 @@ public class WorldTests
         new GameObject("Spawn").AddComponent<TutorialSceneSpawnCorrect>();
         Game.Frames(1);
         Assert.False(HeroKnight.stopMovement || HeroKnight.WallJumpEnabled || HeroKnight.DoubleJumpEnabled || HeroKnight.PathWayEnabled || HeroKnight.WallJumpSave);
-        Assert.False(SpikeLowerScript.pickedUp || SpikeLowerScript.pickedUpFinal || PatrolBoss.isDead);
+        Assert.False(SpikeLowerScript.pickedUp || SpikeLowerScript.pickedUpFinal || PatrolBoss.isDead || BossMainCamera.isDead);
         Assert.Null(HeroKnight.SpawnSceneName);
         Assert.Equal(new bool[5], HeroKnight.SconceActive);
         Assert.Equal(0, GateScript.numEnemies);
