@@ -98,7 +98,7 @@ public class KnightTests
         Game.Start("TutorialScene");
         GameObject sensor = Host.Box("Sensor", "Untagged", 10, 10, 1, 1);
         Sensor_Bandit bandit = sensor.AddComponent<Sensor_Bandit>();
-        Host.Box("Skeleton", "Enemy", 10, 10, 1, 1);
+        Host.Box("Skeleton", "Enemy", 10, 10, 1, 1).AddComponent<Rigidbody2D>();
         Game.Frames(1);
         Assert.True(bandit.State());
         bandit.Disable(0.2f);
@@ -137,11 +137,9 @@ public class KnightTests
     public void J4_SurfaceLandingWalkingAndDeathSounds()
     {
         GameObject knight = Game.Start("TutorialScene", 0, 3);
-        Host.Box("Stone", "Stone", 0, 3.5f, 1, 1);
+        Host.Box("Floor", "Wood", 0, 2.5f, 4, 1);
         Game.Frames(1);
-        Host.Box("Floor", "Untagged", 0, 2.5f, 4, 1);
-        Game.Frames(1);
-        Assert.Equal("LandStone", Game.Clip(knight));
+        Assert.Equal("LandWood", Game.Clip(knight));
         Host.Box("Grass", "Grass", 0, 3.5f, 1, 1);
         Game.Frames(1, 1);
         Assert.Equal("WalkGrass", Game.Clip(knight));

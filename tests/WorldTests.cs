@@ -180,6 +180,7 @@ public class WorldTests
     {
         GameObject knight = Game.Start("InsideScene1");
         BoxCollider2D pos = Host.Box("KnightPos", "Untagged", -0.5f, 0.7f, 0.6f, 0.6f).AddComponent<KnightPos>().GetComponent<BoxCollider2D>();
+        Host.Box("Wall", "Untagged", -1, 0.7f, 0.5f, 2);
         BoxCollider2D lightPos = Host.Box("KnightPosLight", "Untagged", 0.5f, 0.7f, 0.6f, 0.6f).AddComponent<KnightPosLight>().GetComponent<BoxCollider2D>();
         GameObject camera = new GameObject("InsideCamera");
         camera.transform.position = new Vector3(0, 5, 0);
