@@ -22,7 +22,7 @@ public class Patrol : MonoBehaviour {
 
     public bool startDirRight;
 
-    public static bool isDead;
+    public bool isDead;
 
     public AudioClip Death;
 

@@ -72,7 +72,7 @@ public class PlayerAttackScript : MonoBehaviour
                 }
                 else if (other.transform.position.x > transform.position.x && other.transform.position.x - transform.position.x < 3.0f && this.GetComponent<HeroKnight>().m_facingDirection > 0 && other.gameObject.GetComponent<Patrol>())
                 {
-                    Patrol.isDead = true;
+                    other.gameObject.GetComponent<Patrol>().isDead = true;
                     Destroy(other.gameObject, 5.0f);
                     other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                     other.gameObject.GetComponent<CapsuleCollider2D>().enabled = false;
@@ -82,7 +82,7 @@ public class PlayerAttackScript : MonoBehaviour
                 }
                 else if (other.transform.position.x < transform.position.x && transform.position.x - other.transform.position.x < 3.0f && this.GetComponent<HeroKnight>().m_facingDirection < 0 && other.gameObject.GetComponent<Patrol>())
                 {
-                    Patrol.isDead = true;
+                    other.gameObject.GetComponent<Patrol>().isDead = true;
                     Destroy(other.gameObject, 5.0f);
                     other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                     other.gameObject.GetComponent<CapsuleCollider2D>().enabled = false;

@@ -92,7 +92,7 @@ public class SceneSwitch : MonoBehaviour
             {
                 StartCoroutine(ChangeScene("AfterCaveScene"));
                 MainCameraStart.Position = new Vector3(-Camera.main.orthographicSize * Camera.main.aspect * 0.9f, other.gameObject.transform.position.y, 0);
-                MainCameraStart.setFacingDir(-1);
+                MainCameraStart.setFacingDir(1);
             }
             else if (currentSceneSafe.name == "PitScene" && other.gameObject.transform.position.x > 0f)
             {
@@ -200,14 +200,14 @@ public class SceneSwitch : MonoBehaviour
             {
                 StartCoroutine(ChangeScene("NearTipTopScene"));
                 MainCameraStart.Position = new Vector3(-Camera.main.orthographicSize * Camera.main.aspect * 0.3f, -other.gameObject.transform.position.y * 0.6f, 0);
-                MainCameraStart.setFacingDir(-1);
+                MainCameraStart.setFacingDir(1);
                 SpikeLowerScript.pickedUp = false;
             }
             if (currentSceneSafe.name == "RightSideScene" && other.gameObject.transform.position.x < 0f)
             {
                 StartCoroutine(ChangeScene("NearTipTopScene"));
                 MainCameraStart.Position = new Vector3(Camera.main.orthographicSize * Camera.main.aspect * 0.3f, -other.gameObject.transform.position.y * 0.6f, 0);
-                MainCameraStart.setFacingDir(1);
+                MainCameraStart.setFacingDir(-1);
             }
             if (currentSceneSafe.name == "RightSideScene" && other.gameObject.transform.position.x > 0f)
             {

@@ -22,7 +22,7 @@ static class Game
         HeroKnight.SpawnSceneName = null;
         HeroKnight.SpawnPoint = new Vector3(0, 0, 0);
         HeroKnight.timeSinceAttack = 100;
-        Patrol.isDead = PatrolBoss.isDead = FinalBossScript.isDead = FinalBossScript.isHit = FinalBossScript.isTp = BossMainCamera.isDead = false;
+        PatrolBoss.isDead = FinalBossScript.isDead = FinalBossScript.isHit = FinalBossScript.isTp = BossMainCamera.isDead = false;
         SpikeLowerScript.pickedUp = SpikeLowerScript.pickedUpFinal = SpikeLowerScript.stopMoving = false;
         GateScript.numEnemies = 0;
         InsideSceneCamera.Knight = followPlayer.Knight = null;

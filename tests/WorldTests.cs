@@ -43,7 +43,7 @@ public class WorldTests
     public void SceneExitTableRowsAndOtherColliders()
     {
         foreach (var (scene, x, y, next, facing) in new[] { ("TutorialScene2", 8f, 0f, "TutorialScene3", 1), ("TutorialScene2", -8f, 0f, "TutorialScene", -1),
-            ("InsideScene1", 8f, 2f, "UpTopScene", 1), ("InsideScene2", 0f, -16f, "PitScene", 1), ("TrapScene", 8f, 0f, "NearTipTopScene", -1) })
+            ("InsideScene1", 8f, 2f, "UpTopScene", 1), ("InsideScene2", 0f, -16f, "PitScene", 1), ("TrapScene", 8f, 0f, "NearTipTopScene", 1) })
         {
             Exit(scene, x, y);
             Game.Seconds(0.5f);
