@@ -66,7 +66,7 @@ public class EnemyTests
         Assert.False(front.GetComponent<CapsuleCollider2D>().enabled);
         Assert.True(front.GetComponent<Animator>().GetBool("skeletonDeath"));
         Assert.Equal(1, GateScript.numEnemies);
-        Assert.Equal("Death", Game.Clip(front.gameObject) ?? Game.Clip(behind.gameObject));
+        Assert.Equal("Death", Game.Clip(front.gameObject));
         Assert.True(behind.keepMoving);
         Game.Seconds(5);
         Assert.True(front == null);
