@@ -195,7 +195,7 @@ public class FinalBossScript : MonoBehaviour
                         Destroy(other.gameObject.GetComponent<Rigidbody2D>());
                         Destroy(other.gameObject, 2.0f);
                         health = 3;//refresh health so that when player respawns it has health left
-                        StartCoroutine(Test());
+                        StartCoroutine(Respawn());
 
                     }
                     time = time + Time.deltaTime;
@@ -225,7 +225,7 @@ public class FinalBossScript : MonoBehaviour
                         Destroy(other.gameObject.GetComponent<Rigidbody2D>());
                         Destroy(other.gameObject, 2.0f);
                         health = 3;
-                        StartCoroutine(Test());
+                        StartCoroutine(Respawn());
 
                     }
                     time = time + Time.deltaTime;
@@ -290,7 +290,7 @@ public class FinalBossScript : MonoBehaviour
         }
         curTime = curTime + Time.deltaTime;
     }
-    IEnumerator Test()
+    IEnumerator Respawn()
     {
         anim.SetBool("AttackBool", false);
         time = 0;//immediatly stop attack

@@ -29,10 +29,10 @@ public class NormalSpikeColliderScript : MonoBehaviour {
             other.gameObject.GetComponent<Animator>().SetTrigger("Death");
             Destroy(other.gameObject.GetComponent<Rigidbody2D>());
             Destroy(other.gameObject, 0.2f);//destroy faster since there are less enemies to kill us
-            StartCoroutine(Test());
+            StartCoroutine(Respawn());
         }
     }
-    IEnumerator Test()
+    IEnumerator Respawn()
     {
 
 

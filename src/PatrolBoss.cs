@@ -158,7 +158,7 @@ public class PatrolBoss : MonoBehaviour {
                         other.gameObject.GetComponent<Animator>().SetTrigger("Death");
                         Destroy(other.gameObject.GetComponent<Rigidbody2D>());
                         Destroy(other.gameObject, 2.0f);
-                        StartCoroutine(Test());
+                        StartCoroutine(Respawn());
 
                     }
                     time = time + Time.deltaTime;
@@ -186,7 +186,7 @@ public class PatrolBoss : MonoBehaviour {
                         other.gameObject.GetComponent<Animator>().SetTrigger("Death");
                         Destroy(other.gameObject.GetComponent<Rigidbody2D>());
                         Destroy(other.gameObject, 2.0f);
-                        StartCoroutine(Test());
+                        StartCoroutine(Respawn());
 
                     }
                     time = time + Time.deltaTime;
@@ -217,7 +217,7 @@ public class PatrolBoss : MonoBehaviour {
 
 
 
-    IEnumerator Test()
+    IEnumerator Respawn()
     {
         anim.SetBool("skeletonHit", false);
         time = 0;//immediatly stop attack

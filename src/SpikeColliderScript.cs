@@ -50,11 +50,11 @@ using UnityEngine;
                 SpikeLowerScript.stopMoving = true;
                 // The coroutine runs on this spike object rather than on the player, so the
                 // respawn still happens after the player is destroyed.
-                StartCoroutine(Test());
+                StartCoroutine(Respawn());
             }
         }
         
-        IEnumerator Test(){
+        IEnumerator Respawn(){
             yield return new WaitForSeconds(3);
             if (HeroKnight.SpawnSceneName != null) {
                 SceneManager.LoadScene(HeroKnight.SpawnSceneName);

@@ -43,7 +43,7 @@ using UnityEngine;
                     other.gameObject.GetComponent<Animator>().SetTrigger("Death");
                     Destroy(other.gameObject.GetComponent<Rigidbody2D>());
                     Destroy(other.gameObject, 2f);
-                    StartCoroutine(Test());
+                    StartCoroutine(Respawn());
                 }
                 else if (!GetComponentInParent<Patrol>().sendDir() && other.gameObject.transform.position.x < GetComponentInParent<Transform>().position.x) {
                     GetComponent<BoxCollider2D>().enabled = false;
@@ -53,7 +53,7 @@ using UnityEngine;
                     other.gameObject.GetComponent<Animator>().SetTrigger("Death");
                     Destroy(other.gameObject.GetComponent<Rigidbody2D>());
                     Destroy(other.gameObject, 2f);
-                    StartCoroutine(Test());
+                    StartCoroutine(Respawn());
                 }
             }
         }
@@ -61,7 +61,7 @@ using UnityEngine;
         /// <summary>
         /// Same respawn as the spike death, but with no spike reset.
         /// </summary>
-        IEnumerator Test(){
+        IEnumerator Respawn(){
             yield return new WaitForSeconds(3);
             if (HeroKnight.SpawnSceneName != null) {
                 SceneManager.LoadScene(HeroKnight.SpawnSceneName);
