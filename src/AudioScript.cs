@@ -28,8 +28,6 @@ public class AudioScript : MonoBehaviour
     
     void PlaySound(AudioClip soundName)
     {
-        Scene e = SceneManager.GetActiveScene();
-        
         AudioSource SFX = GetComponent<AudioSource>();
         if (SFX.isPlaying == false || SFX.clip != soundName)
         {

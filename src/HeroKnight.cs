@@ -386,7 +386,7 @@ public class HeroKnight : MonoBehaviour {
         if (m_slideDust != null)
         {
             // Set correct dust spawn position
-            GameObject dust = Instantiate(m_slideDust, spawnPosition, gameObject.transform.localRotation) as GameObject;
+            GameObject dust = Instantiate(m_slideDust, spawnPosition, gameObject.transform.localRotation);
             // Turn dust in correct direction
             dust.transform.localScale = new Vector3(m_facingDirection, 1, 1);
         }
