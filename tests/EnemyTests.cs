@@ -5,7 +5,7 @@ using Xunit;
 public class EnemyTests
 {
     [Fact]
-    public void J7_SkeletonPatrolsTurnsAtTheEdgeAndKillsThePlayerInFront()
+    public void SkeletonPatrolsTurnsAtTheEdgeAndKillsThePlayerInFront()
     {
         Game.Start("TutorialScene", 30, 0);
         Host.Box("Platform", "Untagged", 5, 9.5f, 4, 1);
@@ -52,7 +52,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J8_KnightAttackKillsSkeletonInFrontOnly()
+    public void KnightAttackKillsSkeletonInFrontOnly()
     {
         GameObject knight = Game.Start("TutorialScene2", 0, 0, -1);
         Patrol front = Game.Skeleton(-1.5f, true);
@@ -73,7 +73,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J9_GateRisesOnceTheEnemiesAreDead()
+    public void GateRisesOnceTheEnemiesAreDead()
     {
         Game.Start("TutorialScene2");
         GameObject gate = new GameObject("Gate");
@@ -87,7 +87,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J10_PatrolBossClosesInKillsAndIsKilledInBossScene()
+    public void PatrolBossClosesInKillsAndIsKilledInBossScene()
     {
         GameObject knight = Game.Start("BossTransitionScene", 0, 0);
         PatrolBoss boss = Game.Enemy<PatrolBoss>("Enemy", 3, 0, false, 8);
@@ -124,7 +124,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J11_FinalBossTakesOneHitPerAttackAndDiesAtHealthZero()
+    public void FinalBossTakesOneHitPerAttackAndDiesAtHealthZero()
     {
         GameObject knight = Game.Start("BossScene", 0, 0);
         FinalBossScript boss = Game.Enemy<FinalBossScript>("Boss", 1.5f, 0, false, 12);
@@ -150,7 +150,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J11_FinalBossTeleportsBesideThePlayerAndKillsIt()
+    public void FinalBossTeleportsBesideThePlayerAndKillsIt()
     {
         GameObject knight = Game.Start("BossScene", 0, 0);
         FinalBossScript boss = Game.Enemy<FinalBossScript>("Boss", 4, 0, false, 12);
@@ -170,7 +170,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J12_BossEndSwapsMusicAndRevealsTheChestThatDriftsToThePlayer()
+    public void BossEndSwapsMusicAndRevealsTheChestThatDriftsToThePlayer()
     {
         GameObject knight = Game.Start("BossScene", 4, 0);
         AudioSource battle = new GameObject("DecisiveBattle BG").AddComponent<AudioSource>();

@@ -5,7 +5,7 @@ using Xunit;
 public class KnightTests
 {
     [Fact]
-    public void J1_CameraSpawnsKnightAtPositionFacingBySignAndRespawnsOnSetFirstTrue()
+    public void CameraSpawnsKnightAtPositionFacingBySignAndRespawnsOnSetFirstTrue()
     {
         GameObject knight = Game.Start("TutorialScene", 2, 0, -5);
         Assert.Equal(2, knight.transform.position.x);
@@ -18,7 +18,7 @@ public class KnightTests
     }
 
     [Fact]
-    public void J2_RunJumpAndIdle()
+    public void RunJumpAndIdle()
     {
         GameObject knight = Game.Start("TutorialScene");
         Animator anim = knight.GetComponent<Animator>();
@@ -43,7 +43,7 @@ public class KnightTests
     }
 
     [Fact]
-    public void J2_RollWallSlideDoubleJumpAndStopMovement()
+    public void RollWallSlideDoubleJumpAndStopMovement()
     {
         GameObject knight = Game.Start("TutorialScene", 0, 5);
         Animator anim = knight.GetComponent<Animator>();
@@ -109,7 +109,7 @@ public class KnightTests
     }
 
     [Fact]
-    public void J3_AttackComboStepsAndResetsAfterAGap()
+    public void AttackComboStepsAndResetsAfterAGap()
     {
         GameObject knight = Game.Start("TutorialScene");
         Animator anim = knight.GetComponent<Animator>();
@@ -134,7 +134,7 @@ public class KnightTests
     }
 
     [Fact]
-    public void J4_SurfaceLandingWalkingAndDeathSounds()
+    public void SurfaceLandingWalkingAndDeathSounds()
     {
         GameObject knight = Game.Start("TutorialScene", 0, 3);
         Host.Box("Floor", "Wood", 0, 2.5f, 4, 1);
@@ -156,7 +156,7 @@ public class KnightTests
     }
 
     [Fact]
-    public void J5_SconceSavesOnEAndPromptResetsOnLeaving()
+    public void SconceSavesOnEAndPromptResetsOnLeaving()
     {
         GameObject knight = Game.Start("InsideScene1");
         SconceScript sconce = Game.Sconce(1);
@@ -184,7 +184,7 @@ public class KnightTests
     }
 
     [Fact]
-    public void J6_AnimationEventsSpawnSlideDustOnTheFacingSideAndDestroy()
+    public void AnimationEventsSpawnSlideDustOnTheFacingSideAndDestroy()
     {
         GameObject knight = Game.Start("TutorialScene", 0, 0, -1);
         knight.SendMessage("AE_SlideDust");

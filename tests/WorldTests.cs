@@ -26,7 +26,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J13_SceneExitFadesThenLoadsTheNextSceneAtItsEntry()
+    public void SceneExitFadesThenLoadsTheNextSceneAtItsEntry()
     {
         Animator music = Exit("TutorialScene", 7, 1);
         Assert.Equal("fadeOut2", music.state);
@@ -83,7 +83,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J14_AbilityJarsUnlockByScene()
+    public void AbilityJarsUnlockByScene()
     {
         AbilityJarScript jar = Jar("PitScene");
         Game.Frames(2);
@@ -119,7 +119,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J15_SpikesLowerWithThePickupAndTrapSpikesKillAndReset()
+    public void SpikesLowerWithThePickupAndTrapSpikesKillAndReset()
     {
         GameObject knight = Game.Start("TrapScene");
         GameObject spikes = new GameObject("Spikes");
@@ -155,7 +155,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J15_NormalSpikeKillsAndRespawnsAndSpikeBallFalls()
+    public void NormalSpikeKillsAndRespawnsAndSpikeBallFalls()
     {
         GameObject knight = Game.Start("InsideScene2");
         NormalSpikeColliderScript spike = Host.Box("Spike", "Untagged", 5, 0.5f, 1, 1).AddComponent<NormalSpikeColliderScript>();
@@ -176,7 +176,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J16_FollowersTrackTheFirstKnightThatEnters()
+    public void FollowersTrackTheFirstKnightThatEnters()
     {
         GameObject knight = Game.Start("InsideScene1");
         BoxCollider2D pos = Host.Box("KnightPos", "Untagged", -0.5f, 0.7f, 0.6f, 0.6f).AddComponent<KnightPos>().GetComponent<BoxCollider2D>();
@@ -203,7 +203,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J17_MenuButtonsAndTheEnd()
+    public void MenuButtonsAndTheEnd()
     {
         Game.Start("StartPageScene");
         ButtonControllerScript buttons = new GameObject("Buttons").AddComponent<ButtonControllerScript>();
@@ -244,7 +244,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J18_MusicPlaysTheMenuClipOnlyOnTheStartPage()
+    public void MusicPlaysTheMenuClipOnlyOnTheStartPage()
     {
         Game.Start("StartPageScene");
         AudioSource source = Song();
@@ -257,7 +257,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J19_NewGameResetsEverySharedFlagAndOutsideSceneSavesAfter()
+    public void NewGameResetsEverySharedFlagAndOutsideSceneSavesAfter()
     {
         Game.Start("TutorialScene");
         HeroKnight.WallJumpEnabled = HeroKnight.DoubleJumpEnabled = HeroKnight.PathWayEnabled = HeroKnight.WallJumpSave = true;
